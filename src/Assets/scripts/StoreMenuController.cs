@@ -180,7 +180,7 @@ public class StoreMenuController : MonoBehaviour
 		public override void DisplayButton(float padding, bool handleTap)
 		{
 			GUI.skin = this.MenuSkin;
-			var buttonInfo = (IsChecked) ? CheckedInfo : Info;
+			var buttonInfo = (StoreButtonInfo)((IsChecked) ? CheckedInfo : Info);
 
 			GUIStyle buyButtonStyle = new GUIStyle(OptionsSkin.button){
 				font = ButtonNameFont,
@@ -582,6 +582,13 @@ public class StoreMenuController : MonoBehaviour
 
 	void BuyBottles(string prod_id)
 	{
+		InAppPurchase.BuyProduct(prod_id, delegate(bool paid)
+		{
+			if(paid)
+			{
+				AddBottlesToTotalBottlesCount(UpgradeEverythingBottlesQuantity);
+			}
+		});
 	}
 
 	static void AddBottlesToTotalBottlesCount(int addBottleCount)

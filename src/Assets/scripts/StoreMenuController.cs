@@ -493,7 +493,7 @@ public class StoreMenuController : MonoBehaviour
 				// Upgrade price increasing
 				else
 				{
-					button.BottlesCount = (int)PowerUpUpgradePrices[button.Level];
+					button.BottlesCount = PowerUpUpgradePrices[button.Level];
 					PlayerPrefs.SetInt(button.Id + "BottlesCount", button.BottlesCount);
 				}
 			}

@@ -325,8 +325,8 @@ public class StoreMenuController : MonoBehaviour
 	public const string UFOFromPlutoButtonId = "UFOFromPluto";
 	public const string SurvivalModeButtonId = "SurvivalMode";
 
-	public const string LevelPlayerPrefsPrefix = "Level";
-	public const string BottlesCountPlayerPrefsPrefix = "BottlesCount";
+	public const string LevelPlayerPrefsPostfix = "Level";
+	public const string BottlesCountPlayerPrefsPostfix = "BottlesCount";
 	public const string IsBoughtPlayerPrefsPostfix = "IsBought";
 
 	public const string PlayerVehicleKey = "PlayerVehicle";
@@ -482,7 +482,7 @@ public class StoreMenuController : MonoBehaviour
 			if(StatsController.TakeBottleLikeGameCoins(button.BottlesCount))
 			{
 				button.Level++;
-				PlayerPrefs.SetInt(button.Id + "Level", button.Level);
+				PlayerPrefs.SetInt(button.Id + LevelPlayerPrefsPostfix, button.Level);
 				PowerUp.SetPowerUpDurationTimeForPowerUpType(button.PowerUpType, button.Level);
 				// Maximum level
 				if(button.Level >= MaxPowerUpLevel)
@@ -494,7 +494,7 @@ public class StoreMenuController : MonoBehaviour
 				else
 				{
 					button.BottlesCount = PowerUpUpgradePrices[button.Level];
-					PlayerPrefs.SetInt(button.Id + "BottlesCount", button.BottlesCount);
+					PlayerPrefs.SetInt(button.Id + BottlesCountPlayerPrefsPostfix, button.BottlesCount);
 				}
 			}
 			else

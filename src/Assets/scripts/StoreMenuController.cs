@@ -455,19 +455,12 @@ public class StoreMenuController : MonoBehaviour
 		{
 		case StoreMenuButtonType.PowerUp:
 			OnUpgradePowerUpButtonClicked(button);
-			var values1 = new Dictionary<string, string>();
-			values1.Add("Power up", button.Name);
-			values1.Add("Level", button.Level.ToString());
 			break;
 		case StoreMenuButtonType.Vehicle:
 			OnBuyVehicleButtonClicked(button);
-			var values2 = new Dictionary<string, string>();
-			values2.Add("Vehicle", button.Name);
 			break;
 		case StoreMenuButtonType.Location:
 			OnBuyLocationButtonClicked(button);
-			var values3 = new Dictionary<string, string>();
-			values3.Add("Location", button.Name);
 			break;
 		default:
 			break;

@@ -188,7 +188,7 @@ public class StoreMenuController : MonoBehaviour
 			};
 			if(AudioController.ButtonSound(Tools.ScaledRect(buttonInfo.buyButtonRect.x, buttonInfo.buyButtonRect.y + padding, buttonInfo.buyButtonRect.width, buttonInfo.buyButtonRect.height), "", buyButtonStyle))
 			{
-				UnityEngine.Debug.Log(string.Format("Buy button '{0}' clicked", this.Name));
+				Debug.Log(string.Format("Buy button '{0}' clicked", this.Name));
 				if(this.OnBuyButtonClicked != null)
 				{
 					this.OnBuyButtonClicked(this);
